@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class c : MonoBehaviour
+	{
+	/// <summary>
+	/// Joins with commas and no spaces: {1,2,3} becomes "1,2,3".
+	/// </summary>
+	public string ArrayToString(int[] intArray)
+    {
+        return new System.Text.StringBuilder(System.String.Join(",", intArray).ToString()).ToString();
+    }
+	}
