@@ -1,0 +1,65 @@
+// The start: does the engine's part for the outdoor scene. It builds the scene, runs its frames in
+// real time, passes keys typed or piped in to Input, prints a line a second of what the scene does
+// and, at the end, the music panel as GUI drew it.
+// dotnet run --project example -- [seconds, 20] [quality level, 3]
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+var seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 20;
+Player.Reset();
+QualitySettings.SetQualityLevel(args.Length > 1 ? int.Parse(args[1]) : 3);
+var scene = BeachScene.Build();
+new Thread(ReadKeys) {IsBackground = true}.Start();
+
+Player.Step(0.02f);
+// The visitor starts 15 units short of the flock and walks toward it.
+scene.avatar.transform.position = scene.landingCenter.position + new Vector3(6, 0, -15);
+scene.walk.Play("walk");
+int[] states = new int[scene.flock.transform.childCount], changes = new int[4];
+var clock = Stopwatch.StartNew();
+for (double last = 0, shown = 1; last < seconds;)
+{
+	Thread.Sleep(20);
+	var now = clock.Elapsed.TotalSeconds;
+	Player.Step((float)(now - last));
+	last = now;
+	Watch();
+	if (now >= shown) Show(++shown - 2);
+}
+Console.WriteLine("Music panel:");
+foreach (var row in GUI.drawn.GroupBy(d => d.Key.y - d.Key.y % 20).OrderBy(g => g.Key))
+	Console.WriteLine(string.Join("  ", row.OrderBy(d => d.Key.x).Select(d => d.Value)));
+
+// Counts the gulls' changes of state: 1 startled, 2 flew away, 3 went landing, 0 landed.
+void Watch ()
+{
+	for (var i = 0; i < states.Length; i++)
+	{
+		var state = scene.flock.transform.GetChild(i).GetComponent<Gull_behaviour>().currentState;
+		if (state != states[i]) changes[state]++;
+		states[i] = state;
+	}
+}
+
+void Show (double second)
+{
+	var mixer = scene.mixer;
+	var flooding = Enumerable.Range(0, scene.waves.childCount).Count(i => scene.waves.GetChild(i).GetComponent<Wave_FoamRelease>().flooding);
+	Console.WriteLine("{0,3}s gulls standing {1,2} soaring {2,2} flying {3,2} landing {4} (startled {5}, landed {6}, flew away {7}) | avatar z {8:0.0} | waves flooding {9}, wet marks {10} | volumes {11}",
+		second, states.Count(s => s == 0), states.Count(s => s == 1), states.Count(s => s == 2), states.Count(s => s == 3), changes[1], changes[0], changes[2],
+		scene.avatar.transform.position.z, flooding, scene.beach.childCount, string.Join(" ", mixer.mTracks.Take(5).Select(t => t.volume.ToString("0.00"))));
+}
+
+void ReadKeys ()
+{
+	try
+	{
+		for (int c; (c = Console.IsInputRedirected ? Console.In.Read() : Console.ReadKey(true).KeyChar) >= 0;)
+			if (!char.IsWhiteSpace((char)c)) Input.Release(((char)c).ToString());
+	}
+	catch (InvalidOperationException) {}
+}
