@@ -97,7 +97,7 @@ public class BeachScene
 		spot.shoreT = shoreLine;
 
 		gullPrefab = Make("Gull");
-		var gullA = Animate(gullPrefab, Clip("idle"), Clip("take off"), Clip("flap"), Clip("stop flapping"), Clip("land"), Clip("fold in"));
+		var gullA = Animate(gullPrefab, Clip("idle", WrapMode.Loop), Clip("take off"), Clip("flap", WrapMode.Loop), Clip("stop flapping"), Clip("land"), Clip("fold in"));
 		var init = gullPrefab.AddComponent<Gull_init>();
 		init.standO = Make("Standing", gullPrefab.transform);
 		init.flapO = Make("Flapping", gullPrefab.transform);

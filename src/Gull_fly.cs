@@ -91,8 +91,8 @@ public class Gull_fly : MonoBehaviour {
 	public void Zap () {
 		// Mirrors the gull through the avatar, then puts it at the view distance on that side,
 		// keeping its height, so it reappears at the far edge.
-		zapVector = avatarT.position - (gullT.position - avatarT.position);
-		zappedVector = zapVector.normalized * viewDistance;
+		zapVector = avatarT.position - gullT.position;
+		zappedVector = avatarT.position + zapVector.normalized * viewDistance;
 		zappedVector.y = gullT.position.y;
 		gullT.position = zappedVector;
 	}

@@ -119,7 +119,7 @@ namespace UnityEngine
 				if (!s.playing) continue;
 				var length = s.clip.length;
 				s.time += deltaTime * s.speed;
-				if (s.time >= length && s.clip.wrapMode == WrapMode.Loop && length > 0) s.time %= length;
+				if (s.clip.wrapMode == WrapMode.Loop) s.time = length > 0 ? s.time % length : 0;
 				else if (s.time >= length)
 				{
 					s.time = length;

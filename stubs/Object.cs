@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name {get; set;}
 		internal bool destroyed;
 
 		public static implicit operator bool (Object o) {return (object)o != null && !o.destroyed;}
@@ -32,6 +32,7 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 
+		public override string name {get {return go.name;} set {go.name = value;}}
 		public GameObject gameObject {get {return go;}}
 		public Transform transform {get {return go.transform;}}
 		public Renderer renderer {get {return GetComponent<Renderer>();}}
