@@ -14,6 +14,19 @@ public class SceneTests
 		return BeachScene.Build();
 	}
 
+	/// <summary>
+	/// Steps frames until the condition holds, for at most the given seconds.
+	/// </summary>
+	public static bool Until (System.Func<bool> done, float seconds)
+	{
+		for (var t = 0f; !done(); t += 0.02f)
+		{
+			if (t > seconds) return false;
+			Player.Step(0.02f);
+		}
+		return true;
+	}
+
 	[Fact]
 	public void OutdoorSceneRunsGullsWavesAndMusic ()
 	{
