@@ -186,7 +186,7 @@ public class BeachScene
 		var mixerO = Make("-music mixer JS", Make("Music").transform);
 		mixer = mixerO.AddComponent<MusicMixer>();
 		mixer.mClips = new AudioClip[names.Length];
-		for (var i = 0; i < names.Length; i++) mixer.mClips[i] = AudioClip.Create(names[i], 44100 * (20 + 2 * i), 2, 44100, false);
+		for (var i = 0; i < names.Length; i++) mixer.mClips[i] = AudioClip.Create(names[i], 44100 * (60 - 2 * i), 2, 44100, false);
 		mixer.mTracks = new AudioSource[names.Length];
 		mixer.mGroups = new int[names.Length];
 		mixer.playing = new bool[names.Length];
