@@ -27,6 +27,8 @@ public class SceneTests
 		return true;
 	}
 
+	public static void Near (Vector3 expected, Vector3 actual) {Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual);}
+
 	[Fact]
 	public void OutdoorSceneRunsGullsWavesAndMusic ()
 	{
