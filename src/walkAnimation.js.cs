@@ -46,6 +46,7 @@ public class walkAnimation : MonoBehaviour {
 			stepSize = positionOffset - previousPositionOffset;
 			previousPositionOffset = positionOffset;
 			}
+		else stepSize = 0.0f;
 	}
 	
 	public virtual void Main () {}
