@@ -209,7 +209,7 @@ namespace UnityEngine
 		static System.Random generator = new System.Random();
 
 		public static int seed {set {generator = new System.Random(value);}}
-		public static float value {get {return (float)generator.NextDouble();}}
+		public static float value {get {return (float)(generator.Next() / (double)(int.MaxValue - 1));}}
 
 		public static float Range (float min, float max) {return min + (max - min) * value;}
 		public static int Range (int min, int max) {return max <= min ? min : generator.Next(min, max);}
