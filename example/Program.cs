@@ -19,8 +19,10 @@ Player.Step(0.02f);
 // The visitor starts 15 units short of the flock and walks toward it.
 scene.avatar.transform.position = scene.landingCenter.position + new Vector3(6, 0, -15);
 scene.walk.Play("walk");
-int[] states = new int[scene.flock.transform.childCount], changes = new int[4];
-var approaching = new bool[scene.waves.childCount];
+var gulls = Enumerable.Range(0, scene.flock.transform.childCount).Select(i => scene.flock.transform.GetChild(i).GetComponent<Gull_behaviour>()).ToArray();
+var waves = Enumerable.Range(0, scene.waves.childCount).Select(i => scene.waves.GetChild(i).GetComponent<Wave_init>()).ToArray();
+int[] states = new int[gulls.Length], changes = new int[4];
+var approaching = new bool[waves.Length];
 var arrivals = new System.Collections.Generic.List<string>();
 var clock = Stopwatch.StartNew();
 for (double last = 0, shown = 1; last < seconds;)
@@ -41,13 +43,13 @@ void Watch ()
 {
 	for (var i = 0; i < states.Length; i++)
 	{
-		var state = scene.flock.transform.GetChild(i).GetComponent<Gull_behaviour>().currentState;
+		var state = gulls[i].currentState;
 		if (state != states[i]) changes[state]++;
 		states[i] = state;
 	}
 	for (var i = 0; i < approaching.Length; i++)
 	{
-		var wave = scene.waves.GetChild(i).GetComponent<Wave_HeadNot>();
+		var wave = waves[i].headNotS;
 		if (wave.enabled && !approaching[i]) arrivals.Add(wave.transform.position.z.ToString("0"));
 		approaching[i] = wave.enabled;
 	}
@@ -56,7 +58,7 @@ void Watch ()
 void Show (double second)
 {
 	var mixer = scene.mixer;
-	var flooding = Enumerable.Range(0, scene.waves.childCount).Count(i => scene.waves.GetChild(i).GetComponent<Wave_FoamRelease>().flooding);
+	var flooding = waves.Count(w => w.foamReleaseS.flooding);
 	Console.WriteLine("{0,3}s gulls standing {1,2} soaring {2,2} flying {3,2} landing {4} (startled {5}, landed {6}, flew away {7}) | avatar z {8:0.0} | waves arriving at z [{12}], flooding {9}, wet marks {10} | volumes {11}",
 		second, states.Count(s => s == 0), states.Count(s => s == 1), states.Count(s => s == 2), states.Count(s => s == 3), changes[1], changes[0], changes[2],
 		scene.avatar.transform.position.z, flooding, scene.beach.childCount, string.Join(" ", mixer.mTracks.Take(5).Select(t => t.volume.ToString("0.00"))), string.Join(" ", arrivals));

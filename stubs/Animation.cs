@@ -72,7 +72,7 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		List<string> names = new List<string>();
+		string first;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this [string name] {get {return states[name];}}
@@ -82,19 +82,19 @@ namespace UnityEngine
 		/// </summary>
 		public void AddClip (AnimationClip clip, string newName)
 		{
-			names.Add(newName);
+			if (first == null) first = newName;
 			states[newName] = new AnimationState {clip = clip};
 		}
 
-		public void Play () {if (names.Count > 0) Play(names[0]);}
+		public void Play () {if (first != null) Play(first);}
 
 		/// <summary>
 		/// Makes that clip the one playing; one that was not playing starts from its beginning.
 		/// </summary>
 		public void Play (string animation)
 		{
-			foreach (var s in states.Values) if (s != states[animation]) s.playing = false;
 			var state = states[animation];
+			foreach (var s in states.Values) if (s != state) s.playing = false;
 			if (!state.playing) state.time = 0;
 			state.playing = true;
 		}
@@ -132,7 +132,6 @@ namespace UnityEngine
 		internal override Component Clone ()
 		{
 			var copy = (Animation)MemberwiseClone();
-			copy.names = new List<string>(names);
 			copy.states = new Dictionary<string, AnimationState>();
 			foreach (var pair in states) copy.states[pair.Key] = new AnimationState {clip = pair.Value.clip, speed = pair.Value.speed, time = pair.Value.time, playing = pair.Value.playing};
 			return copy;
