@@ -27,7 +27,7 @@ public class SceneTests
 		return true;
 	}
 
-	public static void Near (Vector3 expected, Vector3 actual) {Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual);}
+	internal static void Near (Vector3 expected, Vector3 actual) {Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual);}
 
 	[Fact]
 	public void OutdoorSceneRunsGullsWavesAndMusic ()
