@@ -53,6 +53,16 @@ public class BeachScene
 		return a;
 	}
 
+	/// <summary>
+	/// That component of each child, in order.
+	/// </summary>
+	public static T[] Children<T> (Transform parent) where T : Component
+	{
+		var found = new T[parent.childCount];
+		for (var i = 0; i < found.Length; i++) found[i] = parent.GetChild(i).GetComponent<T>();
+		return found;
+	}
+
 	public static BeachScene Build ()
 	{
 		var s = new BeachScene();

@@ -19,8 +19,8 @@ Player.Step(0.02f);
 // The visitor starts 15 units short of the flock and walks toward it.
 scene.avatar.transform.position = scene.landingCenter.position + new Vector3(6, 0, -15);
 scene.walk.Play("walk");
-var gulls = Enumerable.Range(0, scene.flock.transform.childCount).Select(i => scene.flock.transform.GetChild(i).GetComponent<Gull_behaviour>()).ToArray();
-var waves = Enumerable.Range(0, scene.waves.childCount).Select(i => scene.waves.GetChild(i).GetComponent<Wave_init>()).ToArray();
+var gulls = BeachScene.Children<Gull_behaviour>(scene.flock.transform);
+var waves = BeachScene.Children<Wave_init>(scene.waves);
 int[] states = new int[gulls.Length], changes = new int[4];
 var approaching = new bool[waves.Length];
 var arrivals = new System.Collections.Generic.List<string>();

@@ -16,7 +16,7 @@ public class GullTests
 		Player.Step(0.02f);
 		Away();
 		Player.Step(0.02f);
-		return gulls = Enumerable.Range(0, scene.flock.transform.childCount).Select(i => scene.flock.transform.GetChild(i).GetComponent<Gull_behaviour>()).ToArray();
+		return gulls = BeachScene.Children<Gull_behaviour>(scene.flock.transform);
 	}
 
 	void Away () {scene.avatar.transform.position = scene.landingCenter.position + new Vector3(6, 0, 30);}

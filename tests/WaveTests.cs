@@ -10,7 +10,7 @@ public class WaveTests
 	{
 		scene = SceneTests.Outdoors(quality);
 		Player.Step(0.02f);
-		return Enumerable.Range(0, scene.waves.childCount).Select(i => scene.waves.GetChild(i).GetComponent<Wave_init>()).ToArray();
+		return BeachScene.Children<Wave_init>(scene.waves);
 	}
 
 	static string Texture (Renderer r) {return r.material.mainTexture.name;}
@@ -137,7 +137,7 @@ public class WaveTests
 		Assert.Equal("", held.GetComponent<TextMesh>().text);
 		scene.waveCenter.WaveThought(2, "gone");
 		scene.waveCenter.HideThoughts();
-		Assert.All(Enumerable.Range(0, 18), i => Assert.Equal("", scene.thoughts.GetChild(i).GetComponent<TextMesh>().text));
+		Assert.All(BeachScene.Children<TextMesh>(scene.thoughts), t => Assert.Equal("", t.text));
 	}
 
 	[Fact]
