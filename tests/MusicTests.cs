@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -176,17 +175,16 @@ public class MusicTests
 		var piece = BeachScene.Make("Piece");
 		var sound = piece.AddComponent<CollisionSound>();
 		sound.pieceAudio = piece.AddComponent<AudioSource>();
-		var log = new StringWriter();
-		var console = System.Console.Out;
-		System.Console.SetOut(log);
-		piece.SendMessage("OnCollisionEnter", new Collision {relativeVelocity = new Vector3(0, 0.4f, 0)});
-		Assert.False(sound.pieceAudio.isPlaying);
-		piece.SendMessage("OnCollisionStay", new Collision {relativeVelocity = new Vector3(0, 1.25f, 0)});
-		Assert.True(sound.pieceAudio.isPlaying);
-		Assert.Equal(0.5f, sound.pieceAudio.volume);
-		piece.SendMessage("OnCollisionEnter", new Collision {relativeVelocity = new Vector3(3, 0, 0)});
-		System.Console.SetOut(console);
+		var log = SceneTests.Logged(() =>
+		{
+			piece.SendMessage("OnCollisionEnter", new Collision {relativeVelocity = new Vector3(0, 0.4f, 0)});
+			Assert.False(sound.pieceAudio.isPlaying);
+			piece.SendMessage("OnCollisionStay", new Collision {relativeVelocity = new Vector3(0, 1.25f, 0)});
+			Assert.True(sound.pieceAudio.isPlaying);
+			Assert.Equal(0.5f, sound.pieceAudio.volume);
+			piece.SendMessage("OnCollisionEnter", new Collision {relativeVelocity = new Vector3(3, 0, 0)});
+		});
 		Assert.Equal(1, sound.pieceAudio.volume);
-		Assert.Equal(new[] {"table sound: 0.5 @ 0", "table sound: 1 @ 0"}, log.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
+		Assert.Equal(new[] {"table sound: 0.5 @ 0", "table sound: 1 @ 0"}, log.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
 	}
 }

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -103,12 +102,8 @@ public class PropTests
 		player.PlayAnims();
 		Assert.True(player.anim.IsPlaying("bow") && !player.anim.IsPlaying("wave"));
 		Prop<name>();
-		var log = new StringWriter();
-		var console = System.Console.Out;
-		System.Console.SetOut(log);
-		Player.Run(0.04f);
-		System.Console.SetOut(console);
-		Assert.Equal(SystemInfo.deviceName + "\n" + SystemInfo.deviceName + "\n", log.ToString().Replace("\r", ""));
+		var log = SceneTests.Logged(() => Player.Run(0.04f));
+		Assert.Equal(SystemInfo.deviceName + "\n" + SystemInfo.deviceName + "\n", log.Replace("\r", ""));
 	}
 
 	[Fact]

@@ -27,6 +27,19 @@ public class SceneTests
 		return true;
 	}
 
+	/// <summary>
+	/// What the action writes to the log.
+	/// </summary>
+	internal static string Logged (System.Action action)
+	{
+		var log = new System.IO.StringWriter();
+		var console = System.Console.Out;
+		System.Console.SetOut(log);
+		try {action();}
+		finally {System.Console.SetOut(console);}
+		return log.ToString();
+	}
+
 	internal static void Near (Vector3 expected, Vector3 actual) {Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual);}
 
 	[Fact]
