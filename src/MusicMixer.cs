@@ -142,7 +142,7 @@ public class MusicMixer : MonoBehaviour
 				// A stopped track with a positive target is restarted at zero volume and then
 				// faded up.
 				if (tgtVol > 0)
-					Music(i,true,0);
+					Music(i,true,tgtVol);
 			}
 					
 			i ++;

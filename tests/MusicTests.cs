@@ -67,6 +67,8 @@ public class MusicTests
 		mixer.volumes[17] = 0.2f;
 		Steps(1);
 		Assert.True(mixer.mTracks[17].isPlaying);
+		Steps(45);
+		Assert.Equal(0.2f, mixer.mTracks[17].volume);
 	}
 
 	[Fact]
