@@ -6,12 +6,12 @@ public class CollisionSound : MonoBehaviour
 	public float impactSoundThreshold = 0.5f;
 	
 	/// <summary>
-	/// Stay fires every physics step while touching, so sustained contact above the threshold keeps
-	/// restarting the clip.
+	/// Stay fires every physics step while touching, so it plays only once the clip is over, and
+	/// sustained contact above the threshold does not keep restarting it.
 	/// </summary>
 	void  OnCollisionStay(Collision collision)
 	{
-	PlayCollisionSound(collision);
+	if (!pieceAudio.isPlaying) PlayCollisionSound(collision);
 	}
 	
 	void  OnCollisionEnter(Collision collision)

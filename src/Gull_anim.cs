@@ -71,11 +71,11 @@ public class Gull_anim : MonoBehaviour
 	{
 		initS.Appearance(1);
 		gullA.CrossFade("flap");
-		// flying is rechecked after each wait, so a takeoff mid-flap is never overridden by idle.
+		// flying is rechecked after each wait, so a takeoff mid-flap is never overridden by fold in or idle.
 		if (!flying) {
 				yield return new WaitForSeconds(flapTime);
-				gullA.CrossFade("fold in");
 			if (!flying) { 
+				gullA.CrossFade("fold in");
 				yield return new WaitForSeconds(0.5f);
 				if (!flying) {
 					gullA.CrossFade("idle");

@@ -51,7 +51,7 @@ public class Gull_fly : MonoBehaviour {
 		myAngle = gullT.localEulerAngles.y;
 		// Until within 0.1 degree, heading and height ease in together; the lerp never lands
 		// exactly, so the else branch snaps the final angle.
-		if (Mathf.Abs(myAngle - targetAngle) > 0.1f) {
+		if (Mathf.Abs(Mathf.DeltaAngle(myAngle, targetAngle)) > 0.1f) {
 			var newAngle = Mathf.LerpAngle (myAngle, targetAngle, Time.deltaTime);
 			var newAngles  = gullT.localEulerAngles;
 			newAngles.y = newAngle;

@@ -51,7 +51,7 @@ public class Gull_soar : MonoBehaviour {
 	
 	public void TakeOff () {
 		myAngle = gullT.localEulerAngles.y;
-		if (Mathf.Abs(myAngle - targetAngle) > 0.1f) {
+		if (Mathf.Abs(Mathf.DeltaAngle(myAngle, targetAngle)) > 0.1f) {
 			var newAngle = Mathf.LerpAngle (myAngle, targetAngle, Time.deltaTime);
 			var newAngles  = gullT.localEulerAngles;
 			newAngles.y = newAngle;

@@ -196,12 +196,13 @@ namespace UnityEngine
 		/// <summary>
 		/// Takes the short way round.
 		/// </summary>
-		public static float LerpAngle (float a, float b, float t)
+		public static float DeltaAngle (float current, float target)
 		{
-			var delta = Repeat(b - a, 360);
-			if (delta > 180) delta -= 360;
-			return a + delta * Clamp01(t);
+			var delta = Repeat(target - current, 360);
+			return delta > 180 ? delta - 360 : delta;
 		}
+
+		public static float LerpAngle (float a, float b, float t) {return a + DeltaAngle(a, b) * Clamp01(t);}
 	}
 
 	public static class Random

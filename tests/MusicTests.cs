@@ -184,6 +184,7 @@ public class MusicTests
 			piece.SendMessage("OnCollisionStay", new Collision {relativeVelocity = new Vector3(0, 1.25f, 0)});
 			Assert.True(sound.pieceAudio.isPlaying);
 			Assert.Equal(0.5f, sound.pieceAudio.volume);
+			piece.SendMessage("OnCollisionStay", new Collision {relativeVelocity = new Vector3(0, 3, 0)});
 			piece.SendMessage("OnCollisionEnter", new Collision {relativeVelocity = new Vector3(3, 0, 0)});
 		});
 		Assert.Equal(1, sound.pieceAudio.volume);
