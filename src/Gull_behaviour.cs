@@ -66,8 +66,8 @@ public class Gull_behaviour : MonoBehaviour
 	public void InitStill()
 	{
 	animS.Still();
-	// Runs every 0.4 s and only while standing; StopStill cancels it, first here too, so standing
-	// again does not double it.
+	// Runs every 0.4 s and only while standing; StopStill cancels it, and runs first here so
+	// standing again does not double it.
 	StopStill();
 	InvokeRepeating("BewareOfAvatar",0.4f,0.4f);
 	}
