@@ -7,6 +7,6 @@ public class c : MonoBehaviour
 	/// </summary>
 	public string ArrayToString(int[] intArray)
     {
-        return new System.Text.StringBuilder(System.String.Join(",", intArray).ToString()).ToString();
+        return System.String.Join(",", intArray);
     }
 	}
