@@ -33,8 +33,7 @@ public class BeachMusic : MonoBehaviour {
 	}
 
 	public void FindMixer () {		//find mixer
-		GameObject mixerGO = null;
-		mixerGO = GameObject.Find ("Music/-music mixer JS");			//in exterior scene
+		GameObject mixerGO = GameObject.Find ("Music/-music mixer JS");			//in exterior scene
 		if (!mixerGO) mixerGO = GameObject.Find ("/_dev/Music/-music mixer JS");
 		
 		// Without a mixer the object is switched off, which keeps FixedUpdate from reading a null

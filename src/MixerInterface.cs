@@ -9,8 +9,7 @@ public class MixerInterface : MonoBehaviour {
 	}
 
 	public void FindMixer () {
-		GameObject mixerGO = null;
-		mixerGO = GameObject.Find ("/Music/-music mixer JS");			//in exterior scene
+		GameObject mixerGO = GameObject.Find ("/Music/-music mixer JS");			//in exterior scene
 		if (!mixerGO) mixerGO = GameObject.Find ("/_dev/Music/-music mixer JS");
 		
 		if (!mixerGO) gameObject.active = false;					//in the interior scene where the mixer is neither

@@ -24,9 +24,8 @@ public class walkAnimation : MonoBehaviour {
 			
 			float myScaleZ = transform.localScale.z;
 			
-			Vector3 OffsetPos = new Vector3 ();
 			// Step is scaled by this object's z scale and applied along the avatar's facing.
-			OffsetPos = avatarT.position + avatarT.rotation * new Vector3 (0.0f, 0.0f, stepSize * myScaleZ);
+			Vector3 OffsetPos = avatarT.position + avatarT.rotation * new Vector3 (0.0f, 0.0f, stepSize * myScaleZ);
 			
 			avatarT.position = OffsetPos;
 			}
