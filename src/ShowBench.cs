@@ -30,13 +30,11 @@ public class ShowBench : MonoBehaviour
 		{
 			// Fades in between 160 and 180 units, for example z 170 gives opacity 0.5.
 			benchOpacity = Mathf.Clamp01((avatarZ-160f)/20f);
-			float opacN = benchOpacity;
 			Color benchColorN = benchNM.color;
-				benchColorN.a = opacN;
+				benchColorN.a = benchOpacity;
 				benchNM.color = benchColorN;
-			float opacS = benchOpacity;
 			Color benchColorS = benchSM.color;
-				benchColorS.a = opacS;
+				benchColorS.a = benchOpacity;
 				benchSM.color = benchColorS;
 			// Below 160 all four renderers hide, and the bench waits to be placed again.
 			if (avatarZ < 160)
@@ -50,15 +48,14 @@ public class ShowBench : MonoBehaviour
 		}
 		else if (avatarZ > 160)
 		{
-			// X follows the avatar but is capped at 22. Y is copied from the avatar's y, whatever
-			// the variable name says.
+			// X follows the avatar but is capped at 22. Y is copied from the avatar's y.
 			float benchX = Mathf.Min(avatarT.position.x,22f);
 			Vector3 benchPos = transform.position;
 				benchPos.x = benchX;
 				transform.position = benchPos;
-			float benchZ = avatarT.position.y;
+			float benchY = avatarT.position.y;
 			benchPos = transform.position;
-				benchPos.y = benchZ;
+				benchPos.y = benchY;
 				transform.position = benchPos;
 			benchN.enabled = true;
 			benchS.enabled = true;
