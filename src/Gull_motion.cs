@@ -42,9 +42,8 @@ public class Gull_motion : MonoBehaviour {
 		// up.
 		yield return new WaitForSeconds (timeSpan);
 		rising = false;
-		var newY = startY;					//make sure the seagull will return to starting position
 		var newPosition = gullT.localPosition;
-		newPosition.y = newY;
+		newPosition.y = startY;					//make sure the seagull will return to starting position
 		gullT.localPosition = newPosition; 
 	}
 	

@@ -63,9 +63,8 @@ public class Gull_soar : MonoBehaviour {
 		}
 		
 		else {
-			var newAngle2 = targetAngle;
 			var newAngles2  = gullT.localEulerAngles;
-			newAngles2.y = newAngle2;
+			newAngles2.y = targetAngle;
 			gullT.localEulerAngles = newAngles2;
 			takingOff = false;
 		}		

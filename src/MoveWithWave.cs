@@ -54,9 +54,8 @@ public class MoveWithWave : MonoBehaviour {
 		moving = on;
 		if (moving) Finit();
 		else {
-			var newAlpha = 1.0f;						//refresh
 			var newColor = myMat.color;
-			newColor.a = newAlpha;
+			newColor.a = 1.0f;						//refresh
 			myMat.color = newColor;
 		}
 	}
@@ -90,9 +89,8 @@ public class MoveWithWave : MonoBehaviour {
 			newColor2.a = newAlpha2;
 			myMat.color = newColor2;
 			if (myMat.color.a >= 1) {
-				var newAlpha3 = 1;																//full on
 				var newColor3 = myMat.color;
-				newColor3.a = newAlpha3;
+				newColor3.a = 1;														//full on
 				myMat.color = newColor3;		
 				fadedIn = true;										
 			}

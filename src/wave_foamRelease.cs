@@ -92,9 +92,8 @@ public class Wave_FoamRelease : MonoBehaviour
 					foamT.LookAt(hitPoint);
 					else
 					{
-					float angleY = 90f;
 					Vector3 foamAngle = foamT.eulerAngles;
-					foamAngle.y = angleY;
+					foamAngle.y = 90f;
 					foamT.eulerAngles = foamAngle;
 					}
 		}
@@ -105,9 +104,8 @@ public class Wave_FoamRelease : MonoBehaviour
 		{
 			foamAlpha = foamR.material.color.a;
 			foamAlpha = foamAlpha - Time.deltaTime * 0.2f;
-			float opac = foamAlpha;
 			Color fColor = foamR.material.color;
-				fColor.a = opac;
+				fColor.a = foamAlpha;
 				foamR.material.color = fColor;
 					if (foamAlpha <= 0)
 					{
